@@ -1,0 +1,45 @@
+using BreakBlockBall.Components.Apps;
+using BreakBlockBall.Components.Cameras;
+using BreakBlockBall.Components.Players;
+using BreakBlockBall.Components.Stages;
+using BreakBlockBall.Components.UI;
+using BreakBlockBall.Entities.Apps;
+using BreakBlockBall.Entities.Cameras;
+using BreakBlockBall.Entities.Players;
+using BreakBlockBall.Entities.Stages;
+using BreakBlockBall.Entities.UI;
+using UnityEngine;
+
+namespace BreakBlockBall.Systems.Stages
+{
+	public static class StageSystem
+	{
+		public const float STAGE_ADJUST_POS_X = 0f;
+		public const float STAGE_ADJUST_POS_Y = 5f;
+		public const float STAGE_ADJUST_POS_Z = 0f;
+		public const float STAGE_ADJUST_ROTATION = 90f;
+		public const float STAGE_AREA_PART_ITEM_SIZE = 4f;
+		/// <summary>
+		/// Stage layout constants; the stage config values used by HurdleSystem are expected to
+		/// match these.
+		/// </summary>
+		public const int STAGE_AREA_MAX = 2;
+		public const int STAGE_AREA_PART_MAX = 50;
+		public const int STAGE_AREA_PART_ITEM_MAX = 8;
+		public const int STAGE_AREA_PART_OCCURRENCES = 5;
+		public const int STAGE_AREA_PART_START_OFFSET = 15;
+
+		public const float FLOOR_AREA_PART_ITEM_DISTANCE = 6.7f;
+		public const float HURDLE_AREA_PART_ITEM_DISTANCE = 4f;
+
+		public static long GetCurrentArea(this IStage entity, UnityEngine.Vector3 currentPosition)
+		{
+			// Area index is position over ring length, rounded up; z = 450 with moved = 200 gives
+			// 3.
+			float currentArea = (float)(currentPosition.z / entity.Floor.StagePosition.moved);
+
+			// CeilToInt returns int, widened to long.
+			return Mathf.CeilToInt(currentArea);
+		}
+	}
+}
