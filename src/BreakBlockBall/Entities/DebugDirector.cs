@@ -5,7 +5,6 @@ using CasualGames.Entities.UI;
 using CasualGames.Systems;
 using CasualGames.Systems.Utilities;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 namespace BreakBlockBall.Entities

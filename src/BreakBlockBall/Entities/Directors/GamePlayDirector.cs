@@ -210,8 +210,8 @@ namespace BreakBlockBall.Entities.Directors
 
         private void UpdateBreakerStatus()
         {
-            AnalyticsSystem.SendEventBuySpeedLimit(this);
             Breaker.UpdateBreakerStatus();
+            AnalyticsSystem.SendEventBuySpeedLimit(this);
             startPanel.UpdatePanel(Breaker.CanEnhance(), Breaker.GetNextEnhanceSpeedLimit(),
                 Breaker.GetNextEnhanceRequiredCoins());
             UpdateHeaderPanel();

@@ -1,11 +1,4 @@
-using BreakBlockBall.Components.Apps;
-using BreakBlockBall.Components.Cameras;
-using BreakBlockBall.Components.Players;
 using BreakBlockBall.Components.Stages;
-using BreakBlockBall.Components.UI;
-using BreakBlockBall.Entities.Apps;
-using BreakBlockBall.Entities.Cameras;
-using BreakBlockBall.Entities.Players;
 using BreakBlockBall.Entities.Stages;
 using BreakBlockBall.Entities.UI;
 using UnityEngine;
