@@ -127,7 +127,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => this.gameObject.transform;
-		public string tag => this.gameObject.tag;
 
 		public bool CompareTag(string tag) => this.gameObject.CompareTag(tag);
 		public T GetComponent<T>() => this.gameObject.GetComponent<T>();

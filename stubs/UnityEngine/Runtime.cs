@@ -99,7 +99,7 @@ namespace UnityEngine
 			var directory = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path));
 			var files = Directory.Exists(directory) ? Directory.GetFiles(directory, Path.GetFileName(path) + ".*") : new string[0];
 			if (files.Length == 0) { return null; }
-			return new TextAsset(File.ReadAllText(files[0])) { name = Path.GetFileName(path) } as T;
+			return new TextAsset(File.ReadAllText(files[0])) as T;
 		}
 	}
 
