@@ -185,7 +185,10 @@ namespace Tests
 			Assert.True(coins > 0);
 
 			var screen = Game.Run("tap Canvas/FinishPanel/ResultPanel/ReplayButton");
+			Assert.Contains("> AnalyticsEvent.Custom ad_video_start\n> Advertisement.Show video\n", screen);
+			Assert.True(Scene.Shown("FinishPanel"));
 
+			screen = Game.Run("ad Skipped");
 			Assert.Equal(GamePlayScreenStatus.Starting, Scene.Director.Status);
 			Assert.True(Scene.Shown("StartPanel"));
 			Assert.Equal(coins, Scene.Breaker.TotalScore.coins);

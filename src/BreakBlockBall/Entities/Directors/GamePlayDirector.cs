@@ -268,10 +268,7 @@ namespace BreakBlockBall.Entities.Directors
 
         private void OnTapReplayButton(TouchPanel sender)
         {
-            // Replay records a video ad start but goes straight back to the ready state without
-            // showing an ad.
-            AnalyticsSystem.SendEventStartVideoAd(this);
-            ReadyPlay();
+            ShowVideoAd();
         }
 
         private void OnTapRewardsButton(TouchPanel sender)
