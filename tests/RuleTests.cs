@@ -67,15 +67,15 @@ namespace Tests
 			var breaker = Scene.Breaker;
 			Game.Run(Scene.START);
 			var block = Scene.FirstBlock();
-			block.Initialize(new HurdleParameter { hurdleType = HurdleType.WallBlock, acceleration = -0.4f, restitution = -0.3f });
+			block.Initialize(new HurdleParameter { hurdleType = HurdleType.WallBlock, acceleration = -0.375f, restitution = -0.25f });
 
 			breaker.Collide(block);
-			Assert.Equal(13f, breaker.BallStatus.speedData.speed, 4);
+			Assert.Equal(13.75f, breaker.BallStatus.speedData.speed, 4);
 			Assert.Equal(1, breaker.Score.breakCount);
 
 			breaker.BallStatus.invincibleStateData.enabled = true;
 			breaker.Collide(block);
-			Assert.Equal(0.9f, breaker.BallStatus.acceleration, 4);
+			Assert.Equal(1f, breaker.BallStatus.acceleration, 4);
 			Assert.Equal(1, breaker.BallStatus.invincibleStateData.breakCount);
 		}
 
