@@ -52,7 +52,7 @@ namespace Host
 					break;
 				case "tap":
 					var target = Root.transform.Find(argument);
-					if (target == null || !target.gameObject.activeInHierarchy)
+					if (target == null || !target.gameObject.activeInHierarchy || target.GetComponent<IPointerDownHandler>() is Behaviour { enabled: false })
 					{
 						StandIn.Print("nothing to tap at " + argument);
 						break;

@@ -27,6 +27,9 @@ namespace Tests
 			var rings = Scene.Stage.Hurdle.Areas.Single().transform;
 			Assert.Equal(new[] { 60f, 80f, 100f, 120f, 140f, 160f, 180f },
 				Enumerable.Range(0, rings.childCount).Select(i => Mathf.Round(rings.GetChild(i).position.z)));
+			var coins = Enumerable.Range(0, rings.childCount).Select(rings.GetChild)
+				.SelectMany(part => Enumerable.Range(0, part.childCount).Select(i => part.GetChild(i).GetComponent<Block>().HurdleParameter.coin));
+			Assert.Contains(11L, coins);
 			Assert.Equal(100, Scene.Breaker.ExplosionBalls.Count);
 			Assert.True(Scene.Breaker.Ball.gameObject.activeInHierarchy);
 
@@ -221,7 +224,10 @@ namespace Tests
 		public void CoinsBuyAHigherSpeedLimit()
 		{
 			Scene.Start();
-			Scene.Breaker.TotalScore.coins = 250;
+			Scene.PlayToFinish();
+			Scene.Breaker.Score.coins = 250;
+			Game.Run("tap Canvas/FinishPanel/ResultPanel/ReplayButton");
+			Game.Run("ad Finished");
 			const string buy = "tap Canvas/StartPanel/BuyAreaPanel/EnhancePanel1/SpeedLimitButton";
 
 			var screen = Game.Run(buy);
@@ -235,6 +241,7 @@ namespace Tests
 
 			screen = Game.Run(buy);
 
+			Assert.DoesNotContain("buy_speed_limit", screen);
 			Assert.Contains("Canvas/HeaderPanel/SpeedLimitText: [ LIMIT: 81.00 km/h ]\n", screen);
 			Assert.Contains("Canvas/HeaderPanel/CoinsText: 150\n", screen);
 			Assert.Contains("CoinAreaPanel/CoinText: $200\n", screen);

@@ -55,10 +55,10 @@ namespace BreakBlockBall.Entities.UI
 		/// <param name="displaySpeed">ディスプレイスピード</param>
 		public void UpdateSpeedDecimall(float displaySpeed)
 		{
-			// The fraction is taken as two digits with no zero padding: 12.05 gives 5 and shows
-			// "5", and 12.345 gives 34.
+			// The fraction is taken as two digits with zero padding: 12.05 gives 5 and shows
+			// "05", and 12.345 gives 34.
 			int speedDecimal = Mathf.Abs((int)((displaySpeed % 1) * 100));
-			this.speedDecimalTex.text = speedDecimal.ToString();
+			this.speedDecimalTex.text = speedDecimal.ToString("00");
 		}
 
 		#endregion
@@ -76,7 +76,7 @@ namespace BreakBlockBall.Entities.UI
 			int speedInteger = (int)displaySpeed;
 			int speedDecimal = Mathf.Abs((int)((displaySpeed % 1) * 100));
 			this.speedIntegerText.text = speedInteger.ToString();
-			this.speedDecimalTex.text = speedDecimal.ToString();
+			this.speedDecimalTex.text = speedDecimal.ToString("00");
 		}
 
 		/// <summary>

@@ -38,8 +38,7 @@ namespace BreakBlockBall.Entities.UI
 			this.touchPanel.Initialize();
 
 			this.startText = EntitySystem.FindComponent<Text>(this, "StartText");
-			// Blinking starts at initialization as well as on Show, so Show on an active panel
-			// runs a second blink coroutine.
+			// Blinking starts at initialization as well as on Show, which restarts it.
 			this.StartBlinkText();
 		}
 
@@ -101,6 +100,7 @@ namespace BreakBlockBall.Entities.UI
 		/// </summary>
 		private void StartBlinkText()
 		{
+			if (this.blinkTextCoroutine != null) { this.StopBlinkText(); }
 			this.blinkTextCoroutine = StartCoroutine(this.BlinkText());
 		}
 

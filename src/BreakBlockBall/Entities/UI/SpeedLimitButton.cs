@@ -52,8 +52,9 @@ namespace BreakBlockBall.Entities.UI
 		/// </summary>
 		public void UpdateButton(bool enabled, float enhanceSpeedLimit, long requiredCoins)
 		{
-			// This sets the enabled flag of this script component, not the TouchPanel's.
+			// The TouchPanel is disabled with this script component, so a disabled button takes no tap.
 			this.enabled = enabled;
+			this.touchPanel.enabled = enabled;
 			this.UpdateCountext(enhanceSpeedLimit);
 			this.UpdateCoinsText(requiredCoins);
 		}

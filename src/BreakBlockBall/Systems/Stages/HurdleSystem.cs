@@ -238,14 +238,16 @@ namespace BreakBlockBall.Systems.Stages
 
 		private static HurdleParameter AdjustHurdleParameter(HurdleParameter baseHurdleParameter)
 		{
-			// A fresh copy is returned so Block.Initialize never alters the cached entry.
+			// A fresh copy is returned so Block.Initialize never alters the cached entry. Only the
+			// coin fluctuates: acceleration and restitution stay exact, so that a ball that has lost
+			// its speed stops at 0.
 			var hurdleParameter = new HurdleParameter
 			{
 				hurdleType = baseHurdleParameter.hurdleType,
 				hurdleParameterType = baseHurdleParameter.hurdleParameterType,
 				acceleration = baseHurdleParameter.acceleration,
 				restitution = baseHurdleParameter.restitution,
-				coin = baseHurdleParameter.coin,
+				coin = AdjustCoin(baseHurdleParameter.coin),
 				rate = baseHurdleParameter.rate
 			};
 			return hurdleParameter;
