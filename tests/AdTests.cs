@@ -44,7 +44,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void GoogleInterstitialRaisesClosedOnCloseFailedLoadAndLeaving()
+		public void GoogleInterstitialRaisesClosedOnceOnCloseAndOnFailedLoad()
 		{
 			var interstitial = Create<GoogleInterstitial>();
 			var closed = 0;
@@ -66,11 +66,12 @@ namespace Tests
 
 			interstitial.LoadAd();
 			AdClient.Current.LeaveApplication();
+			AdClient.Current.Close();
 			Assert.Equal(3, closed);
 		}
 
 		[Fact]
-		public void GoogleRewardVideoRaisesClosedOnRewardCloseFailedLoadAndLeaving()
+		public void GoogleRewardVideoRaisesClosedOnceOnCloseAndOnFailedLoad()
 		{
 			var video = Create<GoogleRewardVideo>();
 			var closed = 0;
@@ -79,16 +80,14 @@ namespace Tests
 			video.LoadAd();
 			video.Show();
 			Assert.Contains("RewardBasedVideoAd.Show", StandIn.TakeLines());
+			AdClient.Current.LeaveApplication();
 			AdClient.Current.Close();
-			Assert.Equal(2, closed);
+			Assert.Equal(1, closed);
 
 			AdClient.Current.FailToLoad("no fill");
 			video.Show();
-			Assert.Equal(3, closed);
+			Assert.Equal(2, closed);
 			Assert.DoesNotContain("RewardBasedVideoAd.Show", StandIn.TakeLines());
-
-			AdClient.Current.LeaveApplication();
-			Assert.Equal(4, closed);
 		}
 
 		[Fact]
@@ -96,7 +95,7 @@ namespace Tests
 		{
 			var interstitial = Create<GoogleInterstitial>();
 			var interstitialClosed = 0;
-			interstitial.AddClosedEventListener(sender => { interstitialClosed++; AdClient.Current.LeaveApplication(); });
+			interstitial.AddClosedEventListener(sender => { interstitialClosed++; AdClient.Current.FailToLoad("no fill"); });
 			var video = Create<UnityVideo>();
 			var videoClosed = 0;
 			video.AddClosedEventListener(sender => { videoClosed++; sender.OnShowResult(ShowResult.Finished); });
@@ -107,7 +106,7 @@ namespace Tests
 
 			Assert.Equal(1, interstitialClosed);
 			Assert.Equal(1, videoClosed);
-			AdClient.Current.LeaveApplication();
+			AdClient.Current.FailToLoad("no fill");
 			Assert.Equal(2, interstitialClosed);
 		}
 
@@ -122,7 +121,6 @@ namespace Tests
 			rewardVideo.AddClosedEventListener(sender => closed.Add("rewardedVideo"));
 
 			banner.Show();
-			Advertisement.End(ShowResult.Finished);
 			foreach (var result in new[] { ShowResult.Finished, ShowResult.Skipped, ShowResult.Failed })
 			{
 				video.Show();
@@ -131,8 +129,10 @@ namespace Tests
 				Advertisement.End(result);
 			}
 
-			Assert.Equal(new[] { "banner", "video", "rewardedVideo" },
-				StandIn.TakeLines().Where(line => line.StartsWith("Advertisement.Show ")).Select(line => line.Substring(19)).Distinct());
+			var lines = StandIn.TakeLines();
+			Assert.Equal("Advertisement.Banner.Show banner", lines.First());
+			Assert.Equal(new[] { "video", "rewardedVideo" },
+				lines.Where(line => line.StartsWith("Advertisement.Show ")).Select(line => line.Substring(19)).Distinct());
 			Assert.Equal(Enumerable.Repeat(new[] { "video", "rewardedVideo" }, 3).SelectMany(pair => pair), closed);
 		}
 	}

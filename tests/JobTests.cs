@@ -209,6 +209,13 @@ namespace Tests
 		{
 			Scene.Start();
 			Scene.PlayToFinish();
+			var skipped = Scene.Breaker.Score.coins;
+			Game.Run("tap Canvas/FinishPanel/ResultPanel/RewardsButton");
+			Game.Run("ad Skipped");
+			Assert.True(Scene.Shown("StartPanel"));
+			Assert.Equal(skipped, Scene.Breaker.TotalScore.coins);
+
+			Scene.PlayToFinish();
 			var coins = Scene.Breaker.Score.coins;
 
 			var screen = Game.Run("tap Canvas/FinishPanel/ResultPanel/RewardsButton");
@@ -217,7 +224,7 @@ namespace Tests
 			Assert.True(Scene.Shown("FinishPanel"));
 			Game.Run("ad Finished");
 			Assert.True(Scene.Shown("StartPanel"));
-			Assert.Equal(2 * coins, Scene.Breaker.TotalScore.coins);
+			Assert.Equal(skipped + 2 * coins, Scene.Breaker.TotalScore.coins);
 		}
 
 		[Fact]

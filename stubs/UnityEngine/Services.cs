@@ -36,6 +36,11 @@ namespace UnityEngine.Advertisements
 			shown = showOptions;
 		}
 
+		public static class Banner
+		{
+			public static void Show(string placementId) => StandIn.Print("Advertisement.Banner.Show " + placementId);
+		}
+
 		/// <summary>
 		/// Stand-in only: the ad being shown ends with this result.
 		/// </summary>

@@ -298,8 +298,12 @@ namespace BreakBlockBall.Entities.Directors
 
         private void OnRewardVideoUnityAdClosed(CasualGames.Entities.Ads.UnityAds.RewardVideoAds sender)
         {
-            // Adds the run's score to the total again before going back to the ready state.
-            Breaker.RewardScore();
+            // Adds the run's score to the total again, for a video watched to the end, before going
+            // back to the ready state.
+            if (sender.Result == UnityEngine.Advertisements.ShowResult.Finished)
+            {
+                Breaker.RewardScore();
+            }
             ReadyPlay();
         }
 

@@ -40,7 +40,7 @@ namespace CasualGames.Entities.Ads.GoogleMobileAds
 
 		public void LoadAd()
 		{
-			// Loads only once per instance; later calls do nothing even if the first load failed.
+			// Loads only once per instance; a failed load lets the next call load again.
 			if (this.loadedAd) { return; }
 			this.bannerView.LoadAd(this.CreateAdRequest());
 			this.loadedAd = true;
@@ -75,6 +75,7 @@ namespace CasualGames.Entities.Ads.GoogleMobileAds
 
 		private void OnAdFailedToLoad(object sender, AdFailedToLoadEventArgs args)
 		{
+			this.loadedAd = false;
 		}
 
 		private void OnAdOpening(object sender, EventArgs args)

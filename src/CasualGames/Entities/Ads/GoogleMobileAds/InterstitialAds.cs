@@ -111,7 +111,6 @@ namespace CasualGames.Entities.Ads.GoogleMobileAds
 
 		private void OnAdLeavingApplication(object sender, EventArgs args)
 		{
-			this.InvokeClosedEvent();
 		}
 
 		private void InvokeClosedEvent()

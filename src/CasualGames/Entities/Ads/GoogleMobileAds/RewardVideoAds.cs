@@ -111,19 +111,16 @@ namespace CasualGames.Entities.Ads.GoogleMobileAds
 		}
 
 		/// <summary>
-		/// Rewarded and closed both raise the closed event; the invoking guard only blocks nested
-		/// calls, so listeners may be called twice per view.
+		/// A rewarded view is closed afterwards, and only the close raises the closed event.
 		/// </summary>
 		private void OnAdRewarded(object sender, Reward args)
 		{
 			string type = args.Type;
 			double amount = args.Amount;
-			this.InvokeClosedEvent();
 		}
 
 		private void OnAdLeavingApplication(object sender, EventArgs args)
 		{
-			this.InvokeClosedEvent();
 		}
 
 		private void OnAdCompleted(object sender, EventArgs args)

@@ -28,7 +28,7 @@ namespace CasualGames.Entities.Ads.UnityAds
 			// Show does nothing if the placement is not ready.
 			if (Advertisement.IsReady(this.placementId))
 			{
-				Advertisement.Show(this.placementId, this.options);
+				Advertisement.Banner.Show(this.placementId);
 			}
 		}
 

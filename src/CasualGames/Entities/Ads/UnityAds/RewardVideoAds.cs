@@ -14,6 +14,8 @@ namespace CasualGames.Entities.Ads.UnityAds
 		protected string placementId;
 		private bool invoking;
 
+		public ShowResult Result { get; private set; }
+
 		private ShowOptions options;
 		private RewardVideoAdClosedEvent closedEvent;
 
@@ -49,8 +51,9 @@ namespace CasualGames.Entities.Ads.UnityAds
 
 		public virtual void OnShowResult(ShowResult result)
 		{
-			// Every outcome, including skip and failure, raises the closed event, so listeners
-			// cannot tell them apart.
+			// Every outcome, including skip and failure, raises the closed event; listeners tell
+			// them apart by Result.
+			this.Result = result;
 			switch (result)
 			{
 				case ShowResult.Finished:
