@@ -192,7 +192,7 @@ namespace BreakBlockBall.Entities.Directors
             Stage.UpdatePlay(Breaker.Transform.position);
             Breaker.UpdatePlay(Time.deltaTime);
 
-            headerPanel.UpdateSpeedDecimall(Breaker.BallStatus.displaySpeedData.speed);
+            headerPanel.UpdateSpeedDecimal(Breaker.BallStatus.displaySpeedData.speed);
             playingPanel.UpdatePanel(Stage.GetArea(Breaker.Transform.position), Breaker.Score.coins);
         }
 

@@ -10,7 +10,7 @@ namespace BreakBlockBall.Entities.Resources
 	/// </summary>
 	public class ExplosionEffect : BaseEntity, IEffect
 	{
-		#region ComponentPropeties
+		#region ComponentProperties
 
 		/// <summary>
 		/// 爆発エフェクト取得プロパティ

@@ -10,7 +10,7 @@ namespace BreakBlockBall.Entities.Resources
 	/// </summary>
 	public class InvincibleEffect : BaseEntity, IEffect
 	{
-		#region ComponentPropeties
+		#region ComponentProperties
 
 		/// <summary>
 		/// 無敵エフェクト取得プロパティ

@@ -18,7 +18,7 @@ namespace BreakBlockBall.Entities.Stages
 
 		#endregion
 
-		#region ComponentPropeties
+		#region ComponentProperties
 
 		/// <summary>
 		/// 難易度コンポーネントプロパティ

@@ -12,7 +12,7 @@ namespace BreakBlockBall.Entities.Stages
 	/// </summary>
 	public class Floor : BaseEntity, IFloor
 	{
-		#region ComponentPropertiesn
+		#region ComponentProperties
 
 		/// <summary>
 		/// StageConfigコンポーネントプロパティ

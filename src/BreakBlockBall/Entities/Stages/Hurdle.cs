@@ -12,7 +12,7 @@ namespace BreakBlockBall.Entities.Stages
 	/// </summary>
 	public class Hurdle : BaseEntity, IHurdle
 	{
-		#region ComponentPropertiesn
+		#region ComponentProperties
 
 		/// <summary>
 		/// StageConfigコンポーネントプロパティ

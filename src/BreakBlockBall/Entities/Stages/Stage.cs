@@ -10,7 +10,7 @@ namespace BreakBlockBall.Entities.Stages
 	/// </summary>
 	public class Stage : BaseEntity, IStage
 	{
-		#region ComponentPropertiesn
+		#region ComponentProperties
 
 		/// <summary>
 		/// 床コンポーネントプロパティ

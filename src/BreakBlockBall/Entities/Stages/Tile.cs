@@ -9,7 +9,7 @@ namespace BreakBlockBall.Entities.Stages
 	/// </summary>
 	public class Tile : BaseEntity
 	{
-		#region ComponentPropertiesn
+		#region ComponentProperties
 		#endregion
 
 		#region UnityMessage

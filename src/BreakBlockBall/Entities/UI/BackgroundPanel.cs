@@ -12,7 +12,7 @@ namespace BreakBlockBall.Entities.UI
 	[RequireComponent(typeof(AudioSource))]
 	public class BackgroundPanel : BaseUIEntity, ISoundEffect
 	{
-		#region ComponentPropeties
+		#region ComponentProperties
 
 		/// <summary>
 		/// オーディオクリッププロパティ

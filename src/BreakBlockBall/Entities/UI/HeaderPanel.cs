@@ -12,7 +12,7 @@ namespace BreakBlockBall.Entities.UI
 	{
 		#region MemberProperty
 		private Text speedIntegerText = null;
-		private Text speedDecimalTex = null;
+		private Text speedDecimalText = null;
 		private Text speedLimitText = null;
 		private Text coinsText = null;
 		#endregion
@@ -31,7 +31,7 @@ namespace BreakBlockBall.Entities.UI
 		public override void Initialize()
 		{
 			this.speedIntegerText = EntitySystem.FindComponent<Text>(this, "SpeedIntegerText");
-			this.speedDecimalTex = EntitySystem.FindComponent<Text>(this, "SpeedDecimalText");
+			this.speedDecimalText = EntitySystem.FindComponent<Text>(this, "SpeedDecimalText");
 			this.speedLimitText = EntitySystem.FindComponent<Text>(this, "SpeedLimitText");
 			this.coinsText = EntitySystem.FindComponent<Text>(this, "CoinsText");
 		}
@@ -53,12 +53,12 @@ namespace BreakBlockBall.Entities.UI
 		/// スピードの小数を更新
 		/// </summary>
 		/// <param name="displaySpeed">ディスプレイスピード</param>
-		public void UpdateSpeedDecimall(float displaySpeed)
+		public void UpdateSpeedDecimal(float displaySpeed)
 		{
 			// The fraction is taken as two digits with zero padding: 12.05 gives 5 and shows
 			// "05", and 12.345 gives 34.
 			int speedDecimal = Mathf.Abs((int)((displaySpeed % 1) * 100));
-			this.speedDecimalTex.text = speedDecimal.ToString("00");
+			this.speedDecimalText.text = speedDecimal.ToString("00");
 		}
 
 		#endregion
@@ -76,7 +76,7 @@ namespace BreakBlockBall.Entities.UI
 			int speedInteger = (int)displaySpeed;
 			int speedDecimal = Mathf.Abs((int)((displaySpeed % 1) * 100));
 			this.speedIntegerText.text = speedInteger.ToString();
-			this.speedDecimalTex.text = speedDecimal.ToString("00");
+			this.speedDecimalText.text = speedDecimal.ToString("00");
 		}
 
 		/// <summary>

@@ -55,7 +55,7 @@ namespace BreakBlockBall.Entities.UI
 			// The TouchPanel is disabled with this script component, so a disabled button takes no tap.
 			this.enabled = enabled;
 			this.touchPanel.enabled = enabled;
-			this.UpdateCountext(enhanceSpeedLimit);
+			this.UpdateCountText(enhanceSpeedLimit);
 			this.UpdateCoinsText(requiredCoins);
 		}
 		 
@@ -67,7 +67,7 @@ namespace BreakBlockBall.Entities.UI
 		/// エンハンススピード制限のカウントテキスト更新
 		/// </summary>
 		/// <param name="enhanceSpeedLimit">エンハンススピード制限</param>
-		private void UpdateCountext(float enhanceSpeedLimit)
+		private void UpdateCountText(float enhanceSpeedLimit)
 		{
 			// The cast drops the fraction, so 2.9 shows as "+2".
 			this.countText.text = "+" + (int)enhanceSpeedLimit;

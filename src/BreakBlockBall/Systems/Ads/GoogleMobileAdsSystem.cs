@@ -7,7 +7,7 @@ namespace BreakBlockBall.Systems.Ads
 	/// </summary>
 	public static class GoogleMobileAdsSystem
 	{
-		#region MemberPropeperty
+		#region MemberProperty
 		// ADMOBのアプリID
 		private const string TEST_APP_ID = "ca-app-pub-3940256099942544~3347511713";
 
@@ -74,7 +74,7 @@ namespace BreakBlockBall.Systems.Ads
 
 		#endregion
 
-		#region PublicFuction
+		#region PublicFunction
 		/// <summary>
 		/// ADMOBの初期化
 		/// </summary>

@@ -97,10 +97,10 @@ namespace BreakBlockBall.Systems.Stages
 			entity.CreateAreaParts(area.transform, startOffset);
 			// Rotation is applied after the parts are created, so the parts' offset along local y
 			// is turned by adjustRotation; with 90 degrees it runs along the stage's z.
-			var eulerAngle = area.transform.localRotation;
-			var rotation = eulerAngle.eulerAngles;
-			rotation.x = rotation.x + stageConfig.adjustRotation;
-			area.transform.localRotation = Quaternion.Euler(rotation);
+			var rotation = area.transform.localRotation;
+			var eulerAngles = rotation.eulerAngles;
+			eulerAngles.x = eulerAngles.x + stageConfig.adjustRotation;
+			area.transform.localRotation = Quaternion.Euler(eulerAngles);
 			var position = baseTransform.transform.position;
 			position.y = stageConfig.adjustPositionY;
 			area.transform.position = position;
@@ -143,11 +143,11 @@ namespace BreakBlockBall.Systems.Stages
 
 				// BrokenBlock is placed 0.35 units closer to the centre than other blocks.
 				var blockDistance = (hurdleType == HurdleType.BrokenBlock) ? stageConfig.distance - 0.35f : stageConfig.distance;
-				var hourdleDirection = parent.transform.forward * blockDistance;
+				var hurdleDirection = parent.transform.forward * blockDistance;
 				// Blocks are spread evenly around the ring; with 8 items they sit 45 degrees
 				// apart.
 				Quaternion angle = Quaternion.Euler(0, ((360f / stageConfig.areaPartItemMax) * i), 0);
-				Vector3 position = parent.transform.position + (angle * hourdleDirection);
+				Vector3 position = parent.transform.position + (angle * hurdleDirection);
 				GameObject block = EntitySystem.CreateGameObject(entity, blockPrefab, position, parent);
 				// Each block faces the ring's centre.
 				block.transform.LookAt(parent.transform);
@@ -160,33 +160,33 @@ namespace BreakBlockBall.Systems.Stages
 		private static List<HurdleType> LotteryHurdlePatterns(this IHurdle entity)
 		{
 			var stagePosition = entity.StagePosition;
-			var stageAreaPatters = CreateStageAreaPatters(entity);
+			var stageAreaPatterns = CreateStageAreaPatterns(entity);
 			// The list is sorted by descending area type, so this picks the highest type whose
 			// value does not exceed the current area count.
-			var stageAreaPatter = stageAreaPatters.Find(x => (int)x.stageAreaType <= stagePosition.area);
-			if (stageAreaPatter == null)
+			var stageAreaPattern = stageAreaPatterns.Find(x => (int)x.stageAreaType <= stagePosition.area);
+			if (stageAreaPattern == null)
 			{
-				stageAreaPatter = stageAreaPatters.Find(x => x.stageAreaType == StageAreaType.FirstStageArea);
+				stageAreaPattern = stageAreaPatterns.Find(x => x.stageAreaType == StageAreaType.FirstStageArea);
 			}
 
 			// A table with no rows makes Range return 0 and the index throws.
-			var index = UnityEngine.Random.Range(0, stageAreaPatter.hurdlePartPatterns.Count);
-			return stageAreaPatter.hurdlePartPatterns[index];
+			var index = UnityEngine.Random.Range(0, stageAreaPattern.hurdlePartPatterns.Count);
+			return stageAreaPattern.hurdlePartPatterns[index];
 		}
 
-		private static List<StageAreaPattern> CreateStageAreaPatters(this IHurdle entity)
+		private static List<StageAreaPattern> CreateStageAreaPatterns(this IHurdle entity)
 		{
-			var stageAreaPatters = entity.StageAreaPatterns;
+			var stageAreaPatterns = entity.StageAreaPatterns;
 			// Tables are loaded once and cached in the entity's list; later calls reuse them.
-			if (stageAreaPatters.Count != 0) { return stageAreaPatters; }
+			if (stageAreaPatterns.Count != 0) { return stageAreaPatterns; }
 
 			var csvDirectory = "Stages/";
 			var values = Enum.GetValues(typeof(StageAreaType));
 			foreach (StageAreaType stageAreaType in values)
 			{
-				var stageAreaPatter = new StageAreaPattern();
-				stageAreaPatter.stageAreaType = stageAreaType;
-				stageAreaPatter.hurdlePartPatterns = new List<List<HurdleType>>();
+				var stageAreaPattern = new StageAreaPattern();
+				stageAreaPattern.stageAreaType = stageAreaType;
+				stageAreaPattern.hurdlePartPatterns = new List<List<HurdleType>>();
 
 				// One CSV per StageAreaType value, named after the enum member; each row is one
 				// ring pattern of HurdleType integers.
@@ -200,27 +200,27 @@ namespace BreakBlockBall.Systems.Stages
 						var itemType = (HurdleType)Enum.ToObject(typeof(HurdleType), int.Parse(addCsv[i]));
 						types.Add(itemType);
 					}
-					stageAreaPatter.hurdlePartPatterns.Add(types);
+					stageAreaPattern.hurdlePartPatterns.Add(types);
 				}
-				stageAreaPatters.Add(stageAreaPatter);
+				stageAreaPatterns.Add(stageAreaPattern);
 			}
 
 			// Descending order is what the lookup in LotteryHurdlePatterns relies on.
-			stageAreaPatters.Sort((x, y) => (int)y.stageAreaType - (int)x.stageAreaType);
-			return stageAreaPatters;
+			stageAreaPatterns.Sort((x, y) => (int)y.stageAreaType - (int)x.stageAreaType);
+			return stageAreaPatterns;
 		}
 
 		private static HurdleParameter LotteryHurdleParameterPattern(this IHurdle entity, HurdleType hurdleType)
 		{
-			var hurdleParameterPatters = CreateHurdleParameterPatterns(entity);
+			var hurdleParameterPatterns = CreateHurdleParameterPatterns(entity);
 			// Range with ints excludes the upper bound, so rate is 0 to 99.
 			var rate = UnityEngine.Random.Range(0, 100);
 			// Parameters are sorted by ascending rate, so this takes the first entry of the type
 			// whose rate is at least the roll; rates act as cumulative thresholds and the largest
 			// should reach 99, or no entry is found.
-			var hurdleParameterPatter = hurdleParameterPatters.FindAll(x => x.hurdleType == hurdleType).Find(x => rate <= x.rate);
+			var hurdleParameterPattern = hurdleParameterPatterns.FindAll(x => x.hurdleType == hurdleType).Find(x => rate <= x.rate);
 
-			return AdjustHurdleParameter(hurdleParameterPatter);
+			return AdjustHurdleParameter(hurdleParameterPattern);
 		}
 
 		private static List<HurdleParameter> CreateHurdleParameterPatterns(this IHurdle entity)
@@ -261,11 +261,11 @@ namespace BreakBlockBall.Systems.Stages
 			return baseAcceleration * randomRate;
 		}
 
-		private static float FluctuationRestitutionn(float baseRestitutionn)
+		private static float FluctuationRestitution(float baseRestitution)
 		{
 			var randomNumber = UnityEngine.Random.Range(1, 20);
 			var randomRate = 1f + (float)((decimal)randomNumber / 100);
-			return baseRestitutionn * randomRate;
+			return baseRestitution * randomRate;
 		}
 
 		private static long AdjustCoin(long baseCoin)

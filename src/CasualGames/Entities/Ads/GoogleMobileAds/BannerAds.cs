@@ -23,7 +23,7 @@ namespace CasualGames.Entities.Ads.GoogleMobileAds
 		{
 			this.loadedAd = false;
 			this.SetAdIds();
-			this.bannerView = this.CreteAdClient();
+			this.bannerView = this.CreateAdClient();
 			// Shared initialization runs only once across all ad classes.
 			GoogleMobileAdsSystem.Initialize(this.appId);
 		}
@@ -46,7 +46,7 @@ namespace CasualGames.Entities.Ads.GoogleMobileAds
 			this.loadedAd = true;
 		}
 
-		private BannerView CreteAdClient()
+		private BannerView CreateAdClient()
 		{
 			// Only one BannerView is created per Initialize, anchored at the bottom of the screen.
 			var bannerClient = new BannerView(this.adUnitId, AdSize.SmartBanner, AdPosition.Bottom);

@@ -61,11 +61,11 @@ namespace CasualGames.Entities.Ads.GoogleMobileAds
 			{
 				this.interstitialAd.Destroy();
 			}
-			this.interstitialAd = this.CreteAdClient();
+			this.interstitialAd = this.CreateAdClient();
 			this.interstitialAd.LoadAd(this.CreateAdRequest());
 		}
 
-		private InterstitialAd CreteAdClient()
+		private InterstitialAd CreateAdClient()
 		{
 			var interstitialAdClient = new InterstitialAd(this.adUnitId);
 

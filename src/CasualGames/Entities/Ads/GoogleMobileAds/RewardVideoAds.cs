@@ -30,7 +30,7 @@ namespace CasualGames.Entities.Ads.GoogleMobileAds
 		{
 			this.invoking = false;
 			this.SetAdIds();
-			this.rewardBasedVideoAd = this.CreteAdClient();
+			this.rewardBasedVideoAd = this.CreateAdClient();
 			this.closedEvent = new RewardVideoAdClosedEvent();
 			GoogleMobileAdsSystem.Initialize(this.appId);
 		}
@@ -59,7 +59,7 @@ namespace CasualGames.Entities.Ads.GoogleMobileAds
 			this.rewardBasedVideoAd.LoadAd(this.CreateAdRequest(), this.adUnitId);
 		}
 
-		private RewardBasedVideoAd CreteAdClient()
+		private RewardBasedVideoAd CreateAdClient()
 		{
 			// RewardBasedVideoAd is a shared singleton, so handlers added here stack up if
 			// Initialize runs more than once.
