@@ -59,22 +59,22 @@ namespace BreakBlockBall.Entities.Breakers
             // rises from 80 toward the cap of 200.
             BreakerConfig = new BreakerConfig
             {
-                axisValueMin = 0.3f,
-                axisValueMax = 1.3f,
-                mass = 10.0f,
-                acceleration = 2.0f,
-                rollingSpeed = 60.0f,
-                handlingSpeedCoefficient = 400.0f,
-                speedBaseLimit = 80.0f,
-                speedLimitMax = 200.0f,
-                displaySpeedCoefficient = 1.0f,
-                enhanceRequiredCoinsSpeedLimit = 100,
-                enhanceSpeedLimitCoefficient = 1.0f,
-                invincibleOccurrenceConditionCount = 10,
-                invincibleRemainTime = 10.0f,
-                invincibleBonusAcceleration = 10.0f,
-                defaultPosition = new Vector3(0, 5, 5),
-                ballAdjustPosition = new Vector3(0, -4, 10)
+                axisValueMin = BreakerSystem.INPUT_AXIS_VALUE_MIN,
+                axisValueMax = BreakerSystem.INPUT_AXIS_VALUE_MAX,
+                mass = BreakerSystem.DEFAULT_BALL_MASS,
+                acceleration = BreakerSystem.DEFAULT_BALL_ACCELERATION,
+                rollingSpeed = BreakerSystem.DEFAULT_BALL_ROLLING_SPEED,
+                handlingSpeedCoefficient = BreakerSystem.HANDLING_SPEED_COEFFICIENT,
+                speedBaseLimit = BreakerSystem.DEFAULT_SPEED_LIMIT,
+                speedLimitMax = BreakerSystem.SPEED_LIMIT_MAX,
+                displaySpeedCoefficient = BreakerSystem.DISPLAY_SPEED_COEFFICIENT,
+                enhanceRequiredCoinsSpeedLimit = BreakerSystem.ENHANCE_REQUIRED_COINS_SPEED_LIMIT,
+                enhanceSpeedLimitCoefficient = BreakerSystem.ENHANCE_SPEED_LIMIT_COEFFICIENT,
+                invincibleOccurrenceConditionCount = BreakerSystem.INVINCIBLE_OCCURRENCE_CONDITION_COUNT,
+                invincibleRemainTime = BreakerSystem.INVINCIBLE_REMAIN_TIME,
+                invincibleBonusAcceleration = BreakerSystem.INVINCIBLE_BONUS_ACCELERATION,
+                defaultPosition = new Vector3(BreakerSystem.DEFAULT_POS_X, BreakerSystem.DEFAULT_POS_Y, BreakerSystem.DEFAULT_POS_Z),
+                ballAdjustPosition = new Vector3(BreakerSystem.BALL_ADJUST_POS_X, BreakerSystem.BALL_ADJUST_POS_Y, BreakerSystem.BALL_ADJUST_POS_Z)
             };
 
             // Mass and acceleration are copied so the ball can change them during a run without
@@ -103,7 +103,7 @@ namespace BreakBlockBall.Entities.Breakers
             ExplosionBalls = new List<ExplosionBall>();
             // A fixed pool of 100 explosion balls is made up front so none are created during
             // play.
-            for (var i = 0; i < 100; i++)
+            for (var i = 0; i < BreakerSystem.DEFAULT_BALL_EXPLOSION_NUM; i++)
             {
                 var explosionBall =
                     EntitySystem.LoadComponent<ExplosionBall>(this, "Breakers/Prefabs/ExplosionBall",

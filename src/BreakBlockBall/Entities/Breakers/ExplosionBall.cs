@@ -4,6 +4,7 @@ using UnityEngine;
 namespace BreakBlockBall.Entities.Breakers
 {
 	using CasualGames.Entities;
+	using BreakBlockBall.Systems.Breakers;
 
 	/// <summary>
 	/// Class for explosion ball.
@@ -43,8 +44,8 @@ namespace BreakBlockBall.Entities.Breakers
 		/// </summary>
 		public void Explosion()
 		{
-			float min      = -7.5f;
-			float max      = 7.5f;
+			float min      = BreakerSystem.BALL_EXPLOSION_ADD_FORCE_MIN;
+			float max      = BreakerSystem.BALL_EXPLOSION_ADD_FORCE_MAX;
 			// Y stays in 0 to 7.5 so the burst never pushes downward; X and Z span -7.5 to 7.5
 			// either way.
 			Vector3 random = new Vector3(UnityEngine.Random.Range(min, max), UnityEngine.Random.Range(0.0f, max), UnityEngine.Random.Range(min, max)); 

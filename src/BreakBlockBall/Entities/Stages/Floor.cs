@@ -67,14 +67,14 @@ namespace BreakBlockBall.Entities.Stages
 			// hurdles) and the hurdle startOffset.
 			this.StageConfig = new StageConfig()
 			{
-				adjustRotation = 90,
-				adjustPositionY = 5,
-				areaMax = 2,
-				areaPartMax = 50,
-				areaPartItemMax = 8,
-				distance = 6.7f,
-				occurrences = 5,
-				itemSize = 4
+				adjustRotation = StageSystem.STAGE_ADJUST_ROTATION,
+				adjustPositionY = StageSystem.STAGE_ADJUST_POS_Y,
+				areaMax = StageSystem.STAGE_AREA_MAX,
+				areaPartMax = StageSystem.STAGE_AREA_PART_MAX,
+				areaPartItemMax = StageSystem.STAGE_AREA_PART_ITEM_MAX,
+				distance = StageSystem.FLOOR_AREA_PART_ITEM_DISTANCE,
+				occurrences = StageSystem.STAGE_AREA_PART_OCCURRENCES,
+				itemSize = StageSystem.STAGE_AREA_PART_ITEM_SIZE
 			};
 			// moved starts at 200, the same starting value the hurdle uses.
 			this.StagePosition = new StagePosition()

@@ -85,15 +85,15 @@ namespace BreakBlockBall.Entities.Stages
 			// startOffset of 15.
 			this.StageConfig = new StageConfig()
 			{
-				adjustRotation = 90,
-				adjustPositionY = 5,
-				areaMax = 2,
-				areaPartMax = 50,
-				areaPartItemMax = 8,
-				distance = 4,
-				occurrences = 5,
-				itemSize = 4,
-				startOffset = 15
+				adjustRotation = StageSystem.STAGE_ADJUST_ROTATION,
+				adjustPositionY = StageSystem.STAGE_ADJUST_POS_Y,
+				areaMax = StageSystem.STAGE_AREA_MAX,
+				areaPartMax = StageSystem.STAGE_AREA_PART_MAX,
+				areaPartItemMax = StageSystem.STAGE_AREA_PART_ITEM_MAX,
+				distance = StageSystem.HURDLE_AREA_PART_ITEM_DISTANCE,
+				occurrences = StageSystem.STAGE_AREA_PART_OCCURRENCES,
+				itemSize = StageSystem.STAGE_AREA_PART_ITEM_SIZE,
+				startOffset = StageSystem.STAGE_AREA_PART_START_OFFSET
 			};
 			this.StagePosition = new StagePosition()
 			{

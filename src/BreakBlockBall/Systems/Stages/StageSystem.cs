@@ -13,8 +13,7 @@ namespace BreakBlockBall.Systems.Stages
 		public const float STAGE_ADJUST_ROTATION = 90f;
 		public const float STAGE_AREA_PART_ITEM_SIZE = 4f;
 		/// <summary>
-		/// Stage layout constants; the stage config values used by HurdleSystem are expected to
-		/// match these.
+		/// Stage layout constants that the floor and hurdle configs are built from.
 		/// </summary>
 		public const int STAGE_AREA_MAX = 2;
 		public const int STAGE_AREA_PART_MAX = 50;

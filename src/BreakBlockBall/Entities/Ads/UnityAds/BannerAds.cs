@@ -1,3 +1,5 @@
+using BreakBlockBall.Systems.Ads;
+
 namespace BreakBlockBall.Entities.Ads.UnityAds
 {
     public class BannerAds : CasualGames.Entities.Ads.UnityAds.BannerAds
@@ -5,7 +7,7 @@ namespace BreakBlockBall.Entities.Ads.UnityAds
         public override void SetAdIds()
         {
             // Must match a placement id set up in the Unity Ads dashboard.
-            placementId = "banner";
+            placementId = UnityAdsSystem.BANNER_PLACEMENT_ID;
         }
     }
 }

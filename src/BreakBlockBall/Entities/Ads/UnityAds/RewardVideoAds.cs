@@ -1,3 +1,5 @@
+using BreakBlockBall.Systems.Ads;
+
 namespace BreakBlockBall.Entities.Ads.UnityAds
 {
     public class RewardVideoAds : CasualGames.Entities.Ads.UnityAds.RewardVideoAds
@@ -5,7 +7,7 @@ namespace BreakBlockBall.Entities.Ads.UnityAds
         public override void SetAdIds()
         {
             // Must match a placement id set up in the Unity Ads dashboard.
-            placementId = "rewardedVideo";
+            placementId = UnityAdsSystem.REWARDED_VIDEO_PLACEMENT_ID;
         }
     }
 }

@@ -1,3 +1,4 @@
+using CasualGames.Systems.Ads;
 using UnityEngine.Advertisements;
 
 namespace CasualGames.Entities.Ads.UnityAds
@@ -11,7 +12,7 @@ namespace CasualGames.Entities.Ads.UnityAds
 		public virtual void SetAdIds()
 		{
 			// Placement id must match one configured in the Unity Ads dashboard.
-			this.placementId = "banner";
+			this.placementId = UnityAdsSystem.BANNER_PLACEMENT_ID;
 		}
 
 		public override void Initialize()

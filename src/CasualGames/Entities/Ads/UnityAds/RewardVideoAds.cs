@@ -1,4 +1,5 @@
 using System;
+using CasualGames.Systems.Ads;
 using UnityEngine.Advertisements;
 using UnityEngine.Events;
 
@@ -22,7 +23,7 @@ namespace CasualGames.Entities.Ads.UnityAds
 		public virtual void SetAdIds()
 		{
 			// Placement id must match one configured for the game.
-			this.placementId = "rewardedVideo";
+			this.placementId = UnityAdsSystem.REWARDED_VIDEO_PLACEMENT_ID;
 		}
 
 		public override void Initialize()

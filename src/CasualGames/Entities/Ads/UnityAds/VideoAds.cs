@@ -1,4 +1,5 @@
 using System;
+using CasualGames.Systems.Ads;
 using UnityEngine.Advertisements;
 using UnityEngine.Events;
 
@@ -20,7 +21,7 @@ namespace CasualGames.Entities.Ads.UnityAds
 		public virtual void SetAdIds()
 		{
 			// Placement id must match one configured for the game.
-			this.placementId = "video";
+			this.placementId = UnityAdsSystem.VIDEO_PLACEMENT_ID;
 		}
 
 		public override void Initialize()
