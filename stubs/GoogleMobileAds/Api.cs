@@ -49,8 +49,6 @@ namespace GoogleMobileAds.Api
 
 	public class Reward : EventArgs
 	{
-		public string Type { get; set; }
-		public double Amount { get; set; }
 	}
 
 	public class CustomNativeEventArgs : EventArgs
@@ -168,7 +166,7 @@ namespace GoogleMobileAds.Api
 		public override void Close()
 		{
 			this.OnAdCompleted?.Invoke(this, EventArgs.Empty);
-			this.OnAdRewarded?.Invoke(this, new Reward { Type = "coins", Amount = 1 });
+			this.OnAdRewarded?.Invoke(this, new Reward());
 			base.Close();
 		}
 

@@ -9,9 +9,5 @@ namespace BreakBlockBall.Components.Breakers
         /// </summary>
         public int count;
         public float enhance;
-
-        public EnhanceData()
-        {
-        }
     }
 }

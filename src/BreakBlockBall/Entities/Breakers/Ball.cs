@@ -26,8 +26,6 @@ namespace BreakBlockBall.Entities.Breakers
 		///	</summary>
 		private InvincibleEffect invincibleEffect;
 
-		public Ball() { }
-
 		public override void Initialize()
 		{
 			invoking      = false;

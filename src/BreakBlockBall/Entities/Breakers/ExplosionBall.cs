@@ -16,8 +16,6 @@ namespace BreakBlockBall.Entities.Breakers
 		/// </summary>
 		private Rigidbody rigid;
 
-		public ExplosionBall() { }
-
 		public override void Initialize()
 		{
 			rigid = GetComponent<Rigidbody>();
@@ -50,9 +48,9 @@ namespace BreakBlockBall.Entities.Breakers
 			// either way.
 			Vector3 random = new Vector3(UnityEngine.Random.Range(min, max), UnityEngine.Random.Range(0.0f, max), UnityEngine.Random.Range(min, max)); 
 			
-			rigid.AddForce(random * 1f, ForceMode.Impulse);
+			rigid.AddForce(random, ForceMode.Impulse);
 			// The same vector drives the spin, so the rotation axis follows the launch direction.
-			rigid.AddTorque(random * 1f, ForceMode.Impulse);
+			rigid.AddTorque(random, ForceMode.Impulse);
 		}
 	}
 }

@@ -1,7 +1,6 @@
 using BreakBlockBall.Components.Stages;
 using BreakBlockBall.Entities.Stages;
 using BreakBlockBall.Systems.Resources;
-using BreakBlockBall.Systems.Stages;
 using System;
 using System.Collections.Generic;
 using System.Linq;

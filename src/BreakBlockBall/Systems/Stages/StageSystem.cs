@@ -24,11 +24,11 @@ namespace BreakBlockBall.Systems.Stages
 		public const float FLOOR_AREA_PART_ITEM_DISTANCE = 6.7f;
 		public const float HURDLE_AREA_PART_ITEM_DISTANCE = 4f;
 
-		public static long GetCurrentArea(this IStage entity, UnityEngine.Vector3 currentPosition)
+		public static long GetCurrentArea(this IStage entity, Vector3 currentPosition)
 		{
 			// Area index is position over ring length, rounded up; z = 450 with moved = 200 gives
 			// 3.
-			float currentArea = (float)(currentPosition.z / entity.Floor.StagePosition.moved);
+			float currentArea = currentPosition.z / entity.Floor.StagePosition.moved;
 
 			// CeilToInt returns int, widened to long.
 			return Mathf.CeilToInt(currentArea);

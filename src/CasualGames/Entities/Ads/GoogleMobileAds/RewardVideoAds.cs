@@ -115,8 +115,6 @@ namespace CasualGames.Entities.Ads.GoogleMobileAds
 		/// </summary>
 		private void OnAdRewarded(object sender, Reward args)
 		{
-			string type = args.Type;
-			double amount = args.Amount;
 		}
 
 		private void OnAdLeavingApplication(object sender, EventArgs args)
