@@ -131,16 +131,16 @@ namespace BreakBlockBall.Systems.Stages
             {
                 // Y軸に少しずつ上げていく.
                 var pos = new Vector3(0f, config.itemSize * i, 0f);
-                var areaParts = entity.CreateGameObject(prefabs["EmptyObject"], pos, parent, "AreaPart");
+                var areaPart = entity.CreateGameObject(prefabs["EmptyObject"], pos, parent, "AreaPart");
 
                 // 変化を付けるために、フロア、壁フロア地面でオプションを制御する.
                 if (i % config.occurrences == 0)
                 {
-                    entity.CreateTiles(areaParts.transform, prefabs["HurdleFloorTile"]);
+                    entity.CreateTiles(areaPart.transform, prefabs["HurdleFloorTile"]);
                 }
                 else
                 {
-                    entity.CreateTiles(areaParts.transform, prefabs["FloorTile"]);
+                    entity.CreateTiles(areaPart.transform, prefabs["FloorTile"]);
                 }
             }
         }
